@@ -1,0 +1,27 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public partial class SelfDestruct : MonoBehaviour
+{
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        bool StateClear = true;
+        if (this.gameObject.active == StateClear) StartCoroutine_Auto(SelfDest());
+    }
+
+    public virtual System.Collections.IEnumerator SelfDest()
+    {
+        yield return new WaitForSeconds(time);
+        Destroy(this.gameObject);
+    }
+
+    public virtual void Main()
+    {
+    }
+}
