@@ -5,10 +5,23 @@ using UnityEngine;
 [Serializable]
 public partial class PlayerShipLimiter : MonoBehaviour
 {
+    public Transform Player;
+    public Transform PointX_P;
+    public Transform PointX_N;
+    public float MaxL;
+    public float MinL;
+    public float Offset;
+    public float MinH;
+    public float MaxH;
+
     public virtual void Start()
     {
         MaxL = PointX_P.localPosition.x;
         MinL = PointX_N.localPosition.x;
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Level2")
+        {
+            DoWhenInLevel2();
+        }
     }
 
     public virtual void Update()

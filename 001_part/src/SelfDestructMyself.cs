@@ -5,6 +5,8 @@ using UnityEngine;
 [Serializable]
 public partial class SelfDestruct : MonoBehaviour
 {
+    public float time;
+
     public virtual void Start()
     {
     }

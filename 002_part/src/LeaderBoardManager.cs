@@ -52,7 +52,7 @@ public class LeaderBoardManager : MonoBehaviour {
         }
     }
 
-    void AddScore(string name, int score) {
+    public static void AddScore(string name, int score) {
 
         int temp1;
         string temp2;

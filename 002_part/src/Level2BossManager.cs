@@ -50,6 +50,15 @@ public class Level2BossManager : MonoBehaviour {
         }
 	}
 
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.transform.tag == "PlayerBullet" || col.transform.tag == "PlayerMissile")
+        {
+            col.transform.gameObject.SetActive(false);
+            DecHealth();
+        }
+    }
+
     public void DecHealth()
     {
         Health.TotalHealth--;

@@ -53,6 +53,12 @@ public class Level4SHootBullets : MonoBehaviour {
 
 	}
     
+    void OnEnable(){
+
+        Refresh();
+
+    }
+
     public void Refresh(){
 
         if(PosToShootFrom != null || PosToShootFrom.Length > 0){

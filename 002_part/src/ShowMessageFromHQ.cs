@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShowMessageFromHQ : MonoBehaviour {
+	public bool Disturbed;
+	public GameObject Message;
+	void Update () {
+		Message.SetActive (!Disturbed);
+	}
+}
