@@ -79,6 +79,22 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void L1_ObstaclesFlyEnemy2FollowsTheShipsHeightAndListedEnemiesComeBack()
+	{
+		Play.Scene("Level1");
+		var gen = Play.Add<Enemy1Generator>("Gen"); gen.TimeToGenerateEnemy = 1e9f; var back = Play.Add<CheckIfAllEnemiesAreDeadOrPassOut>("Back");
+		back.ActivateEnemy = gen; back.Enemies = new[] { Off(M("Dead")) };
+		var env = Play.Add<EnvGenerator>("Env"); env.TimeTogenerateAsteroids = 1; env.PointOfGeneration = X(9, -3);
+		var rock = Off(M("Rock", 0, 0, null, typeof(MovementScript))); var mv = C<MovementScript>(rock); mv.Speed = 1; mv.Direction = -1;
+		env.AsteroidsPresent.Add(rock);
+		var e2 = M("Enemy_2", 5, 2, null, typeof(PlayerAndEnemyHeight)); M("Look", 5, 2, e2, Am);
+		var ph = C<PlayerAndEnemyHeight>(e2); ph.Player = M("Ship", -5, 0); ph.Speed = 2; ph.Dir = -1;
+		R(2); T(On(rock) && P(rock).x < 9 && P(rock).x > 8); T(System.Math.Abs(P(e2).y) < 0.1f && P(e2).x < 4);
+		gen.Activate = true; R(24.9f); F(On(back.Enemies));
+		R(0.2f); T(On(back.Enemies));
+	}
+
+	[Fact]
 	public void L2_Level1Boss()
 	{
 		var score = Score(Play.Scene("Level1"));
