@@ -105,7 +105,6 @@ namespace UnityEngine
     {
         public Transform transform;
         public Collider collider;
-        public float distance;
     }
 
     public class Camera : Behaviour
@@ -130,7 +129,7 @@ namespace UnityEngine
                 float distance = c.z - h.z - ray.origin.z;
                 if (Math.Abs(ray.origin.x - c.x) > h.x || Math.Abs(ray.origin.y - c.y) > h.y || distance + 2 * h.z < 0 || distance >= best) continue;
                 best = distance;
-                hitInfo = new RaycastHit { transform = box.transform, collider = box, distance = Math.Max(distance, 0) };
+                hitInfo = new RaycastHit { transform = box.transform, collider = box };
             }
             return hitInfo.collider != null;
         }
