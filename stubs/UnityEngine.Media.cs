@@ -1,6 +1,6 @@
 // Stand-in for Unity's animation, sound, material and line renderer (UnityEngine). Not Unity's code: nothing is drawn
-// or heard. A clip plays for the length that the scene gives it, then stops; a sound asked of an enabled source on an
-// active object is written to Engine.Log.
+// or heard. A clip plays for the length that the scene gives it, then stops; an Animation may also swap a sprite, as
+// clips that Unity plays on their own do; a sound asked of an enabled source on an active object is written to Engine.Log.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,7 +23,22 @@ namespace UnityEngine
         void Update() => time += Time.deltaTime;
     }
 
-    public class Animation : TimedClips { }
+    public class Animation : TimedClips
+    {
+        // A clip that plays on its own while the component is enabled: it shows each of Frames on Sprite for FrameTime
+        // seconds, over and over.
+        public tk2dSprite Sprite;
+        public string[] Frames;
+        public float FrameTime;
+        float played;
+
+        void LateUpdate()
+        {
+            if (Frames == null) return;
+            Sprite.SetSprite(Frames[(int)(played / FrameTime) % Frames.Length]);
+            played += Time.deltaTime;
+        }
+    }
 
     public class AudioClip : Object { }
 
