@@ -540,8 +540,7 @@ public static class Scenes
     static void Level4()
     {
         Level();
-        var turretGun = Shooter("TurretGun", null, () => Shot("TurretShot", typeof(Level2Bullets)));
-        foreach (var shot in turretGun.BulletsPresent) shot.GetComponent<Level2Bullets>().Speed = 3;
+        var turretGun = Shooter("TurretGun", null, () => AimedShot("TurretShot"));
         Generator<EnvGenerator>("Obstacles", "Rock", "Env", 4, -4.2f).AsteroidsPresent.ForEach(rock =>
         {
             var turret = Make("Turret", 11, -3.4f, rock, typeof(HitByPlayerMissile), typeof(Level4SHootBullets));
@@ -570,8 +569,7 @@ public static class Scenes
         manager.TimeBetweenEachShooting = 1;
         manager.Pos = new[] { 1.5f, -1.5f }.Select(y => Make("MouthPoint", 5, y, boss).transform).ToArray();
         foreach (var mouth in manager.Pos) mouth.rotation = Quaternion.Euler(new Vector3(0, 0, 90));
-        manager.ShootMiniBubbles = Shooter("MiniBubbleGun", boss, () => Shot("MiniBubble", typeof(Level2Bullets)));
-        foreach (var shot in manager.ShootMiniBubbles.BulletsPresent) shot.GetComponent<Level2Bullets>().Speed = 3;
+        manager.ShootMiniBubbles = Shooter("MiniBubbleGun", boss, () => AimedShot("MiniBubble"));
         manager.Hands = new[] { 2.5f, -2.5f }.Select(y =>
         {
             var arm = Make("Arm", 5, y, boss, typeof(Animation));
@@ -673,6 +671,14 @@ public static class Scenes
         takenDown.BulletHitSound = Clip("shot down");
         takenDown.VFX = explosion;
         shot.SetActive(false);
+        return shot;
+    }
+
+    // An enemy shot that flies along its gun's aim (Level2Bullets), as the guns of Levels 2 to 5 shoot.
+    static GameObject AimedShot(string name)
+    {
+        var shot = Shot(name, typeof(Level2Bullets));
+        shot.GetComponent<Level2Bullets>().Speed = 3;
         return shot;
     }
 

@@ -251,7 +251,7 @@ public class LevelTests : Game
 	{
 		Start("Level5");
 		WaitUntilSecond(12.8f);
-		Assert.True(Engine.Objects.Any(o => o.name == "Block" && o.activeInHierarchy && o.transform.position.x < -11));
+		Assert.Contains(Engine.Objects, o => o.name == "Block" && o.activeInHierarchy && o.transform.position.x < -11);
 		Start("Level4");
 		WaitUntilSecond(15);
 		Assert.True(Engine.Objects.Where(o => o.name == "Rock").All(o => !o.activeInHierarchy || o.transform.position.x > -10.6f));
