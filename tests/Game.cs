@@ -50,6 +50,15 @@ public abstract class Game : IDisposable
 		Player.Stick(0, 0);
 	}
 
+	protected static void FireShotsAFifthOfASecondApart(int shots)
+	{
+		for (int shot = 0; shot < shots; shot++)
+		{
+			Touch("Fire");
+			Wait(0.2f);
+		}
+	}
+
 	// Shoots the three of a Level1 squad as they fly in: the middle one, the upper, then the lower; the ship ends where
 	// it began.
 	protected static void ShootDownTheSquad()

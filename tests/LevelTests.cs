@@ -73,11 +73,7 @@ public class LevelTests : Game
 		Wait(1);
 		Assert.Empty(Tagged("Minnion"));
 		Assert.True(Logged("sound minion hit") && Logged("sound enemy shot") && Logged("sound shot down"));
-		for (int shot = 0; shot < 8; shot++)
-		{
-			Touch("Fire");
-			Wait(0.2f);
-		}
+		FireShotsAFifthOfASecondApart(8);
 		Assert.True(Health("Boss") <= 0 && Logged("sound boss hit"));
 		Assert.Empty(Tagged("Enemy_Bullet"));
 		Wait(1.5f);
@@ -113,11 +109,7 @@ public class LevelTests : Game
 		Wait(1.5f);
 		Assert.Equal("boss_level2", face.GetComponent<tk2dSprite>().CurrentSprite.name);
 		Assert.True(face.transform.position.x < 4);
-		for (int shot = 0; shot < 8; shot++)
-		{
-			Touch("Fire");
-			Wait(0.2f);
-		}
+		FireShotsAFifthOfASecondApart(8);
 		Assert.Empty(Tagged("EnemyLevel2"));
 		Wait(1.5f);
 		Assert.True(Shown("LevelCompleteScreen") && !Shown("Boss"));
@@ -183,11 +175,7 @@ public class LevelTests : Game
 		Assert.True(Shown("BossShield"));
 		WaitUntilSecond(11.3f);
 		Assert.True(Shown("BigBubble"));
-		for (int shot = 0; shot < 7; shot++)
-		{
-			Touch("Fire");
-			Wait(0.2f);
-		}
+		FireShotsAFifthOfASecondApart(7);
 		Wait(0.8f);
 		Assert.Equal("5_destroy", Sprite("Boss"));
 		Wait(1);
@@ -215,11 +203,7 @@ public class LevelTests : Game
 		Assert.False(Shown("Wall") || Find("Asteroids").GetComponent<AsteroidsGenerator>().enabled);
 		var arm = Find("Boss").GetComponent<LineRenderer>();
 		Assert.Equal(new[] { new Vector3(5.5f, 1, 0), new Vector3(3, 3, 0) }, arm.positions);
-		for (int shot = 0; shot < 6; shot++)
-		{
-			Touch("Fire");
-			Wait(0.2f);
-		}
+		FireShotsAFifthOfASecondApart(6);
 		Wait(1.5f);
 		Assert.True(Shown("LevelCompleteScreen") && Shown("Boss"));
 	}

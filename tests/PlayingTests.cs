@@ -167,11 +167,7 @@ public class PlayingTests : Game
 		Start("Level3", true, "ActivateMissile");
 		Touch("Fire");
 		FlyVertically(1.5f);
-		for (int shot = 0; shot < 7; shot++)
-		{
-			Touch("Fire");
-			Wait(0.2f);
-		}
+		FireShotsAFifthOfASecondApart(7);
 		Wait(3);
 		Assert.True(Shown("LevelCompleteScreen"));
 		Player.Escape();
