@@ -54,8 +54,9 @@ static class Program
         if (!Player.Touch(name, phases)) Console.WriteLine($"  no {name} on screen");
     }
 
-    // Prints what changed since the last look (all of it in a new scene): the scene, what the device was set to, the watched objects (those
-    // inside a hidden screen aside), and how many enemies, enemy shots, bubbles, obstacles and power-ups fly.
+    // Prints what changed since the last look (all of it in a new scene): the scene, what the device was set to, the
+    // watched objects (those inside a hidden screen aside), and how many enemies, enemy shots, bubbles, obstacles and
+    // power-ups fly.
     static void Show(Dictionary<string, string> seen)
     {
         var now = new Dictionary<string, string> { ["scene"] = SceneManager.GetActiveScene().name };

@@ -72,10 +72,10 @@ public static class Scenes
 
     static AudioClip Clip(string name) => new AudioClip { name = name };
 
-    // A trigger box of the given size.
+    // A trigger collider added to the object; a box gets the given size.
     static T Trigger<T>(GameObject o, float width = 1, float height = 1) where T : Collider2D
     {
-        var collider = o.GetComponent<T>() ?? o.AddComponent<T>();
+        var collider = o.AddComponent<T>();
         collider.isTrigger = true;
         if (collider is BoxCollider2D box) box.size = new Vector2(width, height);
         return collider;
