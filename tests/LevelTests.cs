@@ -97,6 +97,9 @@ public class LevelTests : Game
 		Assert.True(fireBall.transform.position.y < Position("Dragon").y - 1);
 		Wait(0.5f);
 		Assert.Equal("2_enemy_A", Sprite("Dragon"));
+		Touch("Fire");
+		Wait(1.5f);
+		Assert.Equal("1", Text("Score"));
 		Start("Level2", true);
 		WaitUntilSecond(33.7f);
 		Assert.False(Shown("Boss"));

@@ -50,7 +50,8 @@ public class DestroyByPlayerBullet : MonoBehaviour {
                 PowerCount.PosToGenerate = this.transform;
                 Instantiate(ExplosionEffect, this.transform.position, ExplosionEffect.transform.rotation);
             }
-            Score.IncScore();
+            if (this.transform.tag != "EnemyLevel2")
+                Score.IncScore();
 		}
         if (this.transform.tag == "EnemyLevel2")
         {
