@@ -113,7 +113,7 @@ public class PlayingTests : Game
 	[Fact]
 	public void P5_AHitCostsHealthAndPowerUpsAndBlinksTheShipThenTheLastHealthEndsTheGame()
 	{
-		Start("Level1", false, "ActivateMissile");
+		Start("Level1", false, "ActivateMissile", "ActivateSpeed");
 		Wait(17);
 		Assert.Equal("2", Text("Health"));
 		Assert.True(Logged("vibrate") && Logged("sound ship hit"));
@@ -129,6 +129,9 @@ public class PlayingTests : Game
 		}
 		Assert.Equal(3, blinks);
 		Player.Stick(0, 0);
+		var low = Position("Ship").y;
+		FlyVertically(1);
+		Assert.Equal(low + 1, Position("Ship").y, 3);
 		for (int frame = 0; frame < 600 && !Shown("GameOverScreen"); frame++) Engine.Frame(1 / 30f);
 		Assert.True(Shown("GameOverScreen") && Shown("ShipExplosion"));
 		Assert.False(Shown("Ship") || Shown("Fire") || Shown("Pause"));

@@ -24,6 +24,7 @@ public class PlayerManager : MonoBehaviour {
 	public bool ActivateDouble;
 	public bool ActivateTripple;
 	private float sec,secShield;
+	private float NormalSpeedX,NormalSpeedY;
 	public float EnhancedSpeed;
 	private int CountOfFlickering;
 	public int CurrentPowerUp;
@@ -38,6 +39,8 @@ public class PlayerManager : MonoBehaviour {
 	void Start () {
 		MCamera = Camera.main;
 		Time.timeScale = 1;
+		NormalSpeedX = PlayerSpeedIncrease.axisX.speed;
+		NormalSpeedY = PlayerSpeedIncrease.axisY.speed;
 
 
 		if (PlayerPrefs.GetInt ("ActivateSpeed") == 1) {
@@ -222,6 +225,8 @@ public class PlayerManager : MonoBehaviour {
 				} else {
 			PowerUpHolder[0].GetComponent<BoxCollider>().enabled=true;
 			PowerUpHolder[0].transform.GetChild(0).GetComponent<tk2dTextMesh>().text="SPEED";
+			PlayerSpeedIncrease.axisX.speed =NormalSpeedX;
+			PlayerSpeedIncrease.axisY.speed =NormalSpeedY;
 				}
 				if (ActivateMissile) {
 			PowerUpHolder[1].GetComponent<BoxCollider>().enabled=false;
