@@ -125,7 +125,7 @@ public class MenuTests : Game
 	{
 		Start("Level1");
 		var score = Find("Main Camera").GetComponent<ScoreManager>();
-		int[] scores = { 5, 12, 3, 40, 7, 22, 1, 9, 30, 15, 18 };
+		int[] scores = { 5, 12, 3, 40, 7, 22, 1, 9, 30, 15, 18, 22 };
 		foreach (var value in scores)
 		{
 			score.PlayerName = "P" + value;

@@ -14,7 +14,7 @@ public class LeaderBoardManager : MonoBehaviour {
 
         for (int i = 0; i < 10; i++) {
 
-            if (PlayerPrefs.GetInt(i + "HScore", 0) != 0 && !Top10Scores.Contains(PlayerPrefs.GetInt(i + "HScore"))){
+            if (PlayerPrefs.GetInt(i + "HScore", 0) != 0){
 
                 Top10Scores.Add(PlayerPrefs.GetInt(i + "HScore", 0));
 
