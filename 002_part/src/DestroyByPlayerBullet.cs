@@ -50,8 +50,7 @@ public class DestroyByPlayerBullet : MonoBehaviour {
                 PowerCount.PosToGenerate = this.transform;
                 Instantiate(ExplosionEffect, this.transform.position, ExplosionEffect.transform.rotation);
             }
-            if (this.transform.tag != "EnemyLevel2")
-                Score.IncScore();
+            Score.IncScore();
 		}
         if (this.transform.tag == "EnemyLevel2")
         {
@@ -71,7 +70,6 @@ public class DestroyByPlayerBullet : MonoBehaviour {
                     this.transform.parent.parent.gameObject.GetComponent<ToGeneratePowerUp>().PosToGenerate = this.transform;
                 }
                 Instantiate(ExplosionEffect, this.transform.position, ExplosionEffect.transform.rotation);
-                Score.IncScore();
             }
         }
         
