@@ -13,8 +13,7 @@ public partial class SelfDestruct : MonoBehaviour
 
     public virtual void Update()
     {
-        bool StateClear = true;
-        if (this.gameObject.active == StateClear) StartCoroutine_Auto(SelfDest());
+        if (this.gameObject.active) StartCoroutine_Auto(SelfDest());
     }
 
     public virtual System.Collections.IEnumerator SelfDest()
