@@ -19,22 +19,22 @@ public class MinionManager : MonoBehaviour {
 
 		if (ActivateMotion) {
 			MinionMotion.GetComponent <Animation>().enabled=true;
-			foreach(GameObject lol in PosToShootFrom)
+			foreach(GameObject minion in PosToShootFrom)
 			{
-				lol.GetComponent<MoveWithMinions>().enabled=true;
+				minion.GetComponent<MoveWithMinions>().enabled=true;
 			}
 		}
 		if (ActivateMinnion) {
-			foreach(GameObject lol in PosToShootFrom)
+			foreach(GameObject minion in PosToShootFrom)
 			{
-				lol.GetComponent<ActivateMinions>().Activate=true;
+				minion.GetComponent<ActivateMinions>().Activate=true;
 			}
 				}
 		else
 		{
-			foreach(GameObject lol in PosToShootFrom)
+			foreach(GameObject minion in PosToShootFrom)
 			{
-				lol.GetComponent<ActivateMinions>().Activate=false;
+				minion.GetComponent<ActivateMinions>().Activate=false;
 			}
 		}
 		

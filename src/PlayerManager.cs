@@ -129,9 +129,9 @@ public class PlayerManager : MonoBehaviour {
 			if(HealthZero)
 			{
 				Instantiate (PlayerDiedEffect, PlayerPlane.transform.position, PlayerPlane.transform.rotation);
-				foreach(GameObject lol in ObjUWantToHideWhenGameOver)
+				foreach(GameObject obj in ObjUWantToHideWhenGameOver)
 				{
-					lol.SetActive(false);
+					obj.SetActive(false);
 				}
 				GameOverScreen.SetActive(true);
 				Destroy (gameObject);
@@ -345,51 +345,51 @@ public class PlayerManager : MonoBehaviour {
 	public void GoUp()
 	{
 		PlayerPlane.GetComponent<tk2dSprite>().SetSprite ("PlaneGoUp");
-		foreach(GameObject lol in DownFlames)
+		foreach(GameObject flame in DownFlames)
 		{
-			lol.SetActive(false);
+			flame.SetActive(false);
 		}
-		foreach(GameObject lol in UpFlames)
+		foreach(GameObject flame in UpFlames)
 		{
-			lol.SetActive(true);
+			flame.SetActive(true);
 		}
-		foreach(GameObject lol in NormalFlames)
+		foreach(GameObject flame in NormalFlames)
 		{
-			lol.SetActive(false);
+			flame.SetActive(false);
 		}
 	}
 	public void GoDown()
 	{
 		PlayerPlane.GetComponent<tk2dSprite>().SetSprite ("PlaneGoDown");
 
-		foreach(GameObject lol in DownFlames)
+		foreach(GameObject flame in DownFlames)
 		{
-			lol.SetActive(true);
+			flame.SetActive(true);
 		}
-		foreach(GameObject lol in UpFlames)
+		foreach(GameObject flame in UpFlames)
 		{
-			lol.SetActive(false);
+			flame.SetActive(false);
 		}
-		foreach(GameObject lol in NormalFlames)
+		foreach(GameObject flame in NormalFlames)
 		{
-			lol.SetActive(false);
+			flame.SetActive(false);
 		}
 	}
 	public void GoStraight()
 	{
 		PlayerPlane.GetComponent<tk2dSprite>().SetSprite ("PlaneSide");
 
-		foreach(GameObject lol in DownFlames)
+		foreach(GameObject flame in DownFlames)
 		{
-			lol.SetActive(false);
+			flame.SetActive(false);
 		}
-		foreach(GameObject lol in UpFlames)
+		foreach(GameObject flame in UpFlames)
 		{
-			lol.SetActive(false);
+			flame.SetActive(false);
 		}
-		foreach(GameObject lol in NormalFlames)
+		foreach(GameObject flame in NormalFlames)
 		{
-			lol.SetActive(true);
+			flame.SetActive(true);
 		}
 	}
 	public void HitByEnemyShowEffect()
@@ -434,9 +434,9 @@ public class PlayerManager : MonoBehaviour {
 			if(HealthZero)
 			{
 				Instantiate (PlayerDiedEffect, PlayerPlane.transform.position, PlayerPlane.transform.rotation);
-				foreach(GameObject lol in ObjUWantToHideWhenGameOver)
+				foreach(GameObject obj in ObjUWantToHideWhenGameOver)
 				{
-					lol.SetActive(false);
+					obj.SetActive(false);
 				}
 				GameOverScreen.SetActive(true);
 				Destroy (gameObject);
